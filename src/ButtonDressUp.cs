@@ -1,0 +1,133 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Button cycling through dresses, flying a copy of each to the target before applying it.
+/// </summary>
+public class ButtonDressUp : MonoBehaviour {
+	
+	public SpriteRenderer dressTarget;
+    public Sprite[] dresses;
+
+	GameObject effect; 
+	public GameObject effecttemp;
+
+	/// <summary>
+	/// Starts at -1 so the first press shows dresses[0]; wraps to 0 after the last.
+	/// </summary>
+	int index = -1;
+	
+	public AudioClip sound;
+	
+	public SpriteRenderer[] thing2Show;
+	public SpriteRenderer[] thing2Hide;
+	
+	Vector3 startPos;
+	
+	GameObject temp;
+	SpriteRenderer tempsr;
+	
+	public float timeFly=1;
+	
+	public bool useFly = true;
+	
+	SoundSay say;
+	
+	void Awake()
+	{
+		// A hidden child sprite on an overlay layer carries the dress during the flight.
+		temp = new GameObject("temp");
+		tempsr = temp.AddComponent<SpriteRenderer>();
+		tempsr.enabled = false;
+		tempsr.sortingLayerName = "OverEffect";
+		temp.transform.position = transform.position;
+		temp.transform.parent = transform;
+		startPos = temp.transform.localPosition;
+	}
+	
+	// Use this for initialization
+	void Start () {
+		say = FindObjectOfType(typeof(SoundSay)) as SoundSay;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	void OnMouseDown()
+	{	
+		Debug.Log("BKM");
+		if(say != null)
+		{
+			if(UnityEngine.Random.Range(0,3) == 0)
+			say.Say();
+		}
+		
+		temp.transform.localPosition = startPos;
+		index++;
+		if(index >= dresses.Length) index = 0;
+
+		tempsr.sprite = dresses[index];
+		
+		effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
+		effect.transform.parent = temp.transform;
+		
+		tempsr.enabled = true;
+		
+		if(useFly)
+		{
+			iTween.MoveTo(temp,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
+			// ChangeSprite is also invoked by timer as a fallback, so with the iTween callback it
+			// may run twice per press.
+			Invoke("ChangeSprite", timeFly);
+		}
+		else
+		{
+			ChangeSprite();
+		}
+	}
+	
+	public void ChangeSprite()
+	{	
+		showThings();
+		hideThings();
+		
+		if(sound != null)
+		{
+			AudioSource.PlayClipAtPoint(sound,transform.position);
+		}
+		
+		if(effect != null)
+		{
+			if(!useFly)
+			{
+				effect.transform.position = dressTarget.transform.position;
+			}
+			
+			// Detaches the effect so it stays at the target when the carrier is reset to the
+			// button.
+			effect.transform.parent = null;
+		}
+		
+		tempsr.enabled = false;
+		dressTarget.sprite = dresses[index];
+		temp.transform.localPosition = startPos;
+	}
+	
+	void showThings()
+	{
+		foreach(SpriteRenderer sr in thing2Show)
+		{
+			sr.enabled = true;
+		}
+	}
+	
+	void hideThings()
+	{
+		foreach(SpriteRenderer sr in thing2Hide)
+		{
+			sr.enabled = false;
+		}
+	}
+}

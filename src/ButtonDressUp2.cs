@@ -1,0 +1,137 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Like ButtonDressUp but with a single dress, and with carrier and effect shared by all instances.
+/// </summary>
+public class ButtonDressUp2 : MonoBehaviour {
+	
+	public SpriteRenderer dressTarget;
+    public Sprite dress;
+
+	static GameObject effect; 
+	public GameObject effecttemp;
+	
+	public AudioClip sound;
+	
+	public SpriteRenderer[] thing2Show;
+	public SpriteRenderer[] thing2Hide;
+	
+	Vector3 startPos;
+	
+	/// <summary>
+	/// Static carrier shared by every button, created by the first to wake; one flight at a time.
+	/// </summary>
+	static GameObject temp;
+	static SpriteRenderer tempsr;
+	
+	public bool useMyToDressup = true;
+	
+	public float timeFly=1;
+	public bool useFly = true;
+	
+	SoundSay say;
+	
+	void Awake()
+	{
+		if(useMyToDressup)
+		{
+			// Requires an Image on this object when useMyToDressup is set.
+			dress = GetComponent<Image>().sprite;
+		}
+		
+		if(temp == null)
+		{
+			temp = new GameObject("temp");
+			tempsr = temp.AddComponent<SpriteRenderer>();
+			tempsr.enabled = false;
+			tempsr.sortingLayerName = "Drag";
+			temp.transform.position = transform.position;
+		}
+	}
+	
+	// Use this for initialization
+	void Start () {
+		say = FindObjectOfType(typeof(SoundSay)) as SoundSay;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	public void OnMouseDown()
+	{
+		if(say != null)
+		{
+			if(UnityEngine.Random.Range(0,3) == 0)
+			say.Say();
+		}
+		
+		// Stops any flight in progress so a new press restarts from this button.
+		iTween.Stop(temp);
+		temp.transform.position = transform.position;
+		tempsr.sprite = dress;
+		
+		if(effect != null)
+		{
+			// Only one effect lives at a time across all buttons.
+			Destroy(effect);
+		}
+		if(useFly)
+		{
+			effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
+			effect.transform.parent = temp.transform;
+			effect.transform.localPosition = Vector3.zero;
+		}
+		
+		tempsr.enabled = true;
+		
+		if(sound != null)
+		{
+			AudioSource.PlayClipAtPoint(sound,transform.position);
+		}
+		
+		if(useFly)
+		{
+			iTween.MoveTo(temp,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
+			Invoke("ChangeSprite", timeFly);
+		}
+		else
+		{
+			ChangeSprite();
+		}
+	}
+	
+	public void ChangeSprite()
+	{	
+		showThings();
+		hideThings();
+		
+		// Without flight the effect appears at the target rather than travelling.
+		if(effect == null && !useFly)
+		{
+			effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
+			effect.transform.position = dressTarget.transform.position;
+		}
+		
+		tempsr.enabled = false;
+		dressTarget.sprite = dress;
+	}
+	
+	void showThings()
+	{
+		foreach(SpriteRenderer sr in thing2Show)
+		{
+			sr.enabled = true;
+		}
+	}
+	
+	void hideThings()
+	{
+		foreach(SpriteRenderer sr in thing2Hide)
+		{
+			sr.enabled = false;
+		}
+	}
+}

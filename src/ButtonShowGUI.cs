@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one panel: hides its siblings (except one named "Button") and the listed objects.
+/// </summary>
+public class ButtonShowGUI : MonoBehaviour {
+	
+	public GameObject myGUI;
+	Vector3 startPos;
+	public AudioClip clickSound;
+	
+	public bool useMoveEffect = true;
+	
+	public iTween.EaseType easetype;
+
+	public GameObject[] thing2Diss;
+
+	// Use this for initialization
+	void Start () {
+		startPos = myGUI.transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	/// <summary>
+	/// Lets a UI button onClick reuse the mouse handler.
+	/// </summary>
+	public void OnClickAction()
+	{
+		OnMouseDown();
+	}
+	
+	void OnMouseDown()
+	{
+		if(myGUI.transform.parent != null)
+		foreach(Transform x in myGUI.transform.parent)
+		{
+			if(x.name != "Button")
+			x.gameObject.SetActive(false);
+		}
+		
+		// The parent is activated too so the panel is visible even if its container was hidden.
+		if(myGUI.transform.parent != null)
+			myGUI.transform.parent.gameObject.SetActive(true);
+		
+		if(clickSound != null)
+					AudioSource.PlayClipAtPoint(clickSound,Vector3.zero);
+					
+		foreach(GameObject n in thing2Diss)
+		{
+			n.SetActive(false);
+		}
+		if(useMoveEffect)
+		{			
+			myGUI.SetActive(true);
+		}
+		else
+		{
+			myGUI.SetActive(true);
+		}
+	}
+
+	void OnMouseUp()
+	{
+	
+	}
+}

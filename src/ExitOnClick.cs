@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys the set object when clicked, e.g. to close a panel.
+/// </summary>
+public class ExitOnClick : MonoBehaviour {
+	
+	public GameObject thing2Del;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnMouseDown()
+	{
+		Destroy(thing2Del);
+	}
+}
