@@ -62,11 +62,11 @@ public class MoveEffect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// iTween calls this by name when the move ends. It records the resting localPosition for Drag.
+	/// iTween calls this by name when the move ends. It records the resting localPosition for Dragv2.
 	/// </summary>
 	void onC() {
 	
-		Drag _drag = GetComponent <Drag>();
+		Dragv2 _drag = GetComponent <Dragv2>();
 		if(_drag != null)
 			{
 				_drag.setStartPoint(transform.localPosition);
