@@ -129,16 +129,15 @@ static class Program
 			itemRow.parent.parent.gameObject.SetActive(true);
 			maker.SpawnItem();
 			Host.Frame();
-			stickers.GetChild(i).position = new Vector3(-2 + 3 * i, -2, 0);
 		}
 		PrintStickers("two stickers placed");
 
-		GameObject first = stickers.GetChild(0).gameObject;
-		Host.PointerDown(Screen(first));
-		Host.PointerMove(Camera.main.WorldToScreenPoint(new Vector3(-1, 1, 0)));
-		Host.PointerUp(Camera.main.WorldToScreenPoint(new Vector3(-1, 1, 0)));
+		// A touch picks the topmost sticker, the second, and drags it; the dialog opens beside it.
+		Host.PointerDown(Screen(stickers.GetChild(1).gameObject));
+		Host.PointerMove(Camera.main.WorldToScreenPoint(new Vector3(-2, -2, 0)));
+		Host.PointerUp(Camera.main.WorldToScreenPoint(new Vector3(-2, -2, 0)));
 		Click(edit[0]);
-		PrintStickers("first dragged to (-1, 1) and zoomed");
+		PrintStickers("second dragged to (-2, -2) and zoomed");
 
 		Click(sound);
 		Console.WriteLine("sound switched: volume " + AudioListener.volume);

@@ -38,7 +38,7 @@ public class DrawnFinal : MonoBehaviour {
 			return;
 		}
 
-		// The tip in the drawing's pixels: the mask neither turns nor leaves its sprite's pivot.
+		// The pen's tip in the drawing's pixels; the mask is taken as unturned.
 		Bounds b = sr.sprite.bounds;
 		Vector3 scale = transform.lossyScale;
 		Vector3 tip = myPen.transform.position - transform.position;

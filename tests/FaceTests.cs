@@ -93,7 +93,7 @@ public class FaceTests : Game
 		other.AddComponent<DrawnFinal>();
 		Texture2D cover = new Texture2D(100, 100);
 		for (int x = 0; x < 100; x++)
-			for (int y = 0; y < 100; y++) cover.SetPixel(x, y, Color.white);
+			for (int y = 0; y < 100; y++) cover.SetPixel(x, y, new Color(x / 100f, y / 100f, 1, 1));
 		GameObject picker;
 		MaskSelectButton button = InMenu("pick", 4, 0, out picker).AddComponent<MaskSelectButton>();
 		button.penOBject = pen;
@@ -109,8 +109,8 @@ public class FaceTests : Game
 		pen.transform.position = new Vector3(0.2f, 0, 0);
 		Host.Frame();
 		Texture2D drawn = Sr(mine.gameObject).sprite.texture;
-		Assert.Equal(Color.white, drawn.GetPixel(70, 50));
-		Assert.Equal(Color.white, drawn.GetPixel(75, 50));
+		Assert.Equal(cover.GetPixel(70, 50), drawn.GetPixel(70, 50));
+		Assert.Equal(cover.GetPixel(75, 52), drawn.GetPixel(75, 52));
 		Assert.Equal(0, drawn.GetPixel(50, 50).a);
 		Assert.Equal(0, drawn.GetPixel(70, 70).a);
 	}
