@@ -77,7 +77,7 @@ public class iTween : MonoBehaviour {
 		if (kind == "fade") {
 			for (int i = 0; i < renderers.Length; i++) {
 				Color c = renderers[i].color;
-				c.a = alphaFrom[i] + (alphaTo[i] - alphaFrom[i]) * p;
+				c.a = p >= 1 ? alphaTo[i] : alphaFrom[i] + (alphaTo[i] - alphaFrom[i]) * p;
 				renderers[i].color = c;
 			}
 			return;
@@ -85,7 +85,7 @@ public class iTween : MonoBehaviour {
 		// Each leg of a path takes an equal share of the time.
 		float leg = p * (points.Length - 1);
 		int i0 = Math.Min((int)leg, points.Length - 2);
-		Vector3 v = Vector3.Lerp(points[i0], points[i0 + 1], leg - i0);
+		Vector3 v = p >= 1 ? points[points.Length - 1] : Vector3.Lerp(points[i0], points[i0 + 1], leg - i0);
 		if (kind == "scale") transform.localScale = v;
 		else if (Flag("islocal")) transform.localPosition = v;
 		else transform.position = v;
