@@ -58,6 +58,7 @@ public class ButtonDressUp : MonoBehaviour {
 	void OnMouseDown()
 	{	
 		Debug.Log("BKM");
+		CancelInvoke("ChangeSprite");
 		if(say != null)
 		{
 			if(UnityEngine.Random.Range(0,3) == 0)
@@ -78,8 +79,8 @@ public class ButtonDressUp : MonoBehaviour {
 		if(useFly)
 		{
 			iTween.MoveTo(temp,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
-			// ChangeSprite is also invoked by timer as a fallback, so with the iTween callback it
-			// may run twice per press.
+			// ChangeSprite is also invoked by timer as a fallback; whichever of the two comes
+			// first ends the other.
 			Invoke("ChangeSprite", timeFly);
 		}
 		else
@@ -90,6 +91,8 @@ public class ButtonDressUp : MonoBehaviour {
 	
 	public void ChangeSprite()
 	{	
+		CancelInvoke("ChangeSprite");
+		iTween.Stop(temp);
 		showThings();
 		hideThings();
 		

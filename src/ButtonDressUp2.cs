@@ -24,6 +24,7 @@ public class ButtonDressUp2 : MonoBehaviour {
 	/// </summary>
 	static GameObject temp;
 	static SpriteRenderer tempsr;
+	static ButtonDressUp2 lastPressed;
 	
 	public bool useMyToDressup = true;
 	
@@ -68,8 +69,14 @@ public class ButtonDressUp2 : MonoBehaviour {
 			say.Say();
 		}
 		
-		// Stops any flight in progress so a new press restarts from this button.
+		// Stops any flight in progress, and its timed ChangeSprite, so a new press restarts from
+		// this button.
 		iTween.Stop(temp);
+		if(lastPressed != null)
+		{
+			lastPressed.CancelInvoke("ChangeSprite");
+		}
+		lastPressed = this;
 		temp.transform.position = transform.position;
 		tempsr.sprite = dress;
 		
@@ -77,6 +84,7 @@ public class ButtonDressUp2 : MonoBehaviour {
 		{
 			// Only one effect lives at a time across all buttons.
 			Destroy(effect);
+			effect = null;
 		}
 		if(useFly)
 		{

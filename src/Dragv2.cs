@@ -213,9 +213,7 @@ public class Dragv2 : MonoBehaviour {
 	{
 		onMove = false;
 		onGoal = false;
-		// Uses world position with a local-space start, so this matches Reset only when the parent
-		// has no offset.
-		transform.position = thingStartPosition;
+		transform.localPosition = thingStartPosition;
 	}
 
 	void OnMouseDown()

@@ -12,7 +12,7 @@ public class EyeController : MonoBehaviour {
 	void Update () {
 	Vector3 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 	mousepos.z = 0;
-	Vector3 targetpos = mousepos - center;
+	Vector3 targetpos = transform.parent.InverseTransformPoint(mousepos) - center;
 
 	// The offset is scaled to a fixed 0.08 radius. A zero offset divides by zero and gives NaN.
 	targetpos = targetpos/targetpos.magnitude;

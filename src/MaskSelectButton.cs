@@ -12,10 +12,15 @@ public class MaskSelectButton : MonoBehaviour {
 
 	void Awake () {
 		
-		// Done in Awake, while all masks are still active, because FindObjectsOfType skips
-		// inactive objects.
+		// Found in Awake, while all masks are still active, because FindObjectsOfType skips
+		// inactive objects; hidden in Start, once every button has found them.
 		alls = FindObjectsOfType(typeof(DrawnFinal)) as DrawnFinal[];
 		
+	}
+
+	Vector3 penStartPos;
+	void Start () {
+
 		foreach(DrawnFinal gos in alls)
 		{
 
@@ -23,11 +28,6 @@ public class MaskSelectButton : MonoBehaviour {
 
 		}
 		
-	}
-
-	Vector3 penStartPos;
-	void Start () {
-
 		penStartPos = penOBject.transform.position;
 
 		

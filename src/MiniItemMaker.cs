@@ -65,9 +65,9 @@ public class MiniItemMaker : MonoBehaviour {
 			
 			sr.sortingLayerName = layer;
 			
-			// Order equals the parent's child count, so each new sticker draws above earlier ones.
+			// Order equals the item holder's child count, so each new sticker draws above earlier ones.
 			// For example, the fourth child gets 4.
-			sr.sortingOrder = sr.transform.parent.childCount;
+			sr.sortingOrder = papaOfItems.childCount;
 			
 			head.AddComponent(typeof(PolygonCollider2D));
 			

@@ -38,10 +38,13 @@ public class FaceTests : Game
 	{
 		GameObject pupil = Add("pupil", 1, 1, false);
 		pupil.AddComponent<EyeController>();
+		GameObject inFace = Add("inFace", 1, 1, false, Add("face", -3, 2, false));
+		inFace.AddComponent<EyeController>();
 		Play();
 
 		Host.PointerMove(Screen(4, 5));
 		Near(new Vector3(1.048f, 1.064f, 0), pupil.transform.localPosition, 0.001f);
+		Near(new Vector3(1.048f, 1.064f, 0), inFace.transform.position, 0.001f);
 	}
 
 	[Fact]
@@ -99,6 +102,11 @@ public class FaceTests : Game
 		button.penOBject = pen;
 		button.myDrawn = mine;
 		button.myText = cover;
+		GameObject otherPicker;
+		MaskSelectButton otherButton = InMenu("pickOther", 4, 0, out otherPicker).AddComponent<MaskSelectButton>();
+		otherButton.penOBject = pen;
+		otherButton.myDrawn = other.GetComponent<DrawnFinal>();
+		otherButton.myText = cover;
 		Play();
 
 		pen.transform.position = new Vector3(-4, -4, 0);
@@ -113,5 +121,9 @@ public class FaceTests : Game
 		Assert.Equal(cover.GetPixel(75, 52), drawn.GetPixel(75, 52));
 		Assert.Equal(0, drawn.GetPixel(50, 50).a);
 		Assert.Equal(0, drawn.GetPixel(70, 70).a);
+
+		otherButton.OnClickAction();
+		Assert.True(other.activeSelf);
+		Assert.False(mine.gameObject.activeSelf);
 	}
 }

@@ -22,6 +22,7 @@ public class StickerTests : Game
 		back.maxX = back.maxY = 1;
 		Dragv2 stay = Add("stay", 0, -3).AddComponent<Dragv2>();
 		stay.noBack = true;
+		Dragv2 held = Add("held", 4, 0, true, Add("holder", 3, 0, false)).AddComponent<Dragv2>();
 		Play();
 
 		Host.PointerDown(Screen(0, 0));
@@ -40,6 +41,10 @@ public class StickerTests : Game
 		Host.PointerUp(Screen(2, -2));
 		Host.Run(0.5f);
 		Near(new Vector3(2, -2, 0), stay.transform.position);
+
+		held.transform.position = new Vector3(5, 5, 0);
+		held.SelfD();
+		Near(new Vector3(4, 0, 0), held.transform.position);
 	}
 
 	[Fact]
@@ -98,6 +103,11 @@ public class StickerTests : Game
 		Assert.Equal(40, image.rectTransform.sizeDelta.x);
 		Assert.Equal(30, image.GetComponent<BoxCollider2D>().size.y);
 		Assert.False(uiMenu.activeSelf);
+
+		maker.useFeetSpciel = true;
+		menu.SetActive(true);
+		maker.SpawnItem();
+		Assert.False(menu.activeSelf);
 	}
 
 	[Fact]

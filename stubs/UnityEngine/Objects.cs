@@ -125,6 +125,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Scene.timers.Add(new Scene.Timer { at = Scene.time + time, owner = this, method = methodName }); }
+		public void CancelInvoke(string methodName) { Scene.timers.RemoveAll(t => t.owner == this && t.method == methodName); }
 		/// <summary>Runs at once up to the first yield; WaitForSeconds and null resume it later.</summary>
 		public void StartCoroutine(IEnumerator routine) { Scene.Resume(new Scene.Timer { owner = this, routine = routine }); }
 	}
@@ -177,6 +178,7 @@ namespace UnityEngine
 			Scene.Refresh(gameObject);
 		}
 
+		public Vector3 InverseTransformPoint(Vector3 point) { return Div(Turn(point - position, -worldEuler.z), lossyScale); }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -165,7 +165,7 @@ namespace UnityEngine
 			foreach (Timer t in timers.ToArray())
 			{
 				if (t.at > time + 1e-4) continue;
-				timers.Remove(t);
+				if (!timers.Remove(t)) continue;
 				if (t.routine != null) Resume(t);
 				else if (t.method != null) { if (t.owner != null) Send(t.owner, t.method); }
 				else Object.Destroy(t.target);
