@@ -152,7 +152,7 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { return _parent == null ? localPosition : _parent.position + Turn(Mul(_parent.lossyScale, localPosition), _parent.worldEuler.z); }
-			set { localPosition = _parent == null ? value : Div(Turn(value - _parent.position, -_parent.worldEuler.z), _parent.lossyScale); }
+			set { localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
 		{
