@@ -66,39 +66,39 @@ public class nextScene : MonoBehaviour {
 			
 			// Saving must happen before LoadLever runs, because the stores keep their data only in
 			// static fields that the next scene's LOAD instances read.
-			CharSpriteSave[] temp = FindObjectsOfType(typeof(CharSpriteSave)) as CharSpriteSave[];
-			ItemsSave[] temp1 = FindObjectsOfType(typeof(ItemsSave)) as ItemsSave[];
-			ItemSave2[] temp2 = FindObjectsOfType(typeof(ItemSave2)) as ItemSave2[];
+			CharSpriteSave[] charSaves = FindObjectsOfType(typeof(CharSpriteSave)) as CharSpriteSave[];
+			ItemsSave[] itemsSaves = FindObjectsOfType(typeof(ItemsSave)) as ItemsSave[];
+			ItemSave2[] itemSave2s = FindObjectsOfType(typeof(ItemSave2)) as ItemSave2[];
 
-			if (temp != null)
+			if (charSaves != null)
 			{
 				
-				foreach(CharSpriteSave g in temp)
+				foreach(CharSpriteSave g in charSaves)
 				{ g.Save();}
 			
 			}
 
-			if (temp1 != null)
+			if (itemsSaves != null)
 			{
 				
-				foreach(ItemsSave g in temp1)
+				foreach(ItemsSave g in itemsSaves)
 					g.Save();
 				
 			}
 
-			if (temp2 != null)
+			if (itemSave2s != null)
 			{
 				
-				foreach(ItemSave2 g in temp2)
+				foreach(ItemSave2 g in itemSave2s)
 					g.Save();
 				
 			}
 			
 
-			SpriteRenderer OsR = this.GetComponent<SpriteRenderer>();
+			SpriteRenderer mySR = GetComponent<SpriteRenderer>();
 			// Raises this button and its direct children by 10 in sorting order so the pulsing
 			// button draws above nearby sprites. It needs a SpriteRenderer on this object.
-			OsR.sortingOrder = OsR.sortingOrder + 10;
+			mySR.sortingOrder = mySR.sortingOrder + 10;
 
 			foreach(Transform t in transform)
 			{
@@ -142,16 +142,16 @@ public class nextScene : MonoBehaviour {
 
 		yield return new WaitForSeconds(1);
 
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("par");
+		GameObject[] pars = GameObject.FindGameObjectsWithTag("par");
 		
-		foreach(GameObject go in temp)
+		foreach(GameObject go in pars)
 		{
 			Destroy(go);
 		}
 
-		ParticleSystem[] temp1 = FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
+		ParticleSystem[] particles = FindObjectsOfType(typeof(ParticleSystem)) as ParticleSystem[];
 
-		foreach(ParticleSystem go in temp1)
+		foreach(ParticleSystem go in particles)
 		{
 			Destroy(go.gameObject);
 		}
@@ -179,11 +179,11 @@ public class nextScene : MonoBehaviour {
 
 	void doUpdateLevel() {
 		
-		var temp = PlayerPrefs.GetInt("Level");
+		var savedLevel = PlayerPrefs.GetInt("Level");
 
 		// This only ever raises the saved level. For example, a saved 3 with LevelToUnlock 2 stays
 		// 3.
-		if (temp < LevelToUnlock) {
+		if (savedLevel < LevelToUnlock) {
 			PlayerPrefs.SetInt("Level", LevelToUnlock);
 			PlayerPrefs.Save();
 		}
