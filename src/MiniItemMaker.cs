@@ -38,10 +38,10 @@ public class MiniItemMaker : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(soundOnClick,Vector3.zero);
 		}
 		
-		GameObject head=(GameObject)Instantiate(itemSample, Vector3.zero, Quaternion.identity);
+		GameObject item=(GameObject)Instantiate(itemSample, Vector3.zero, Quaternion.identity);
 		
 
-		var sr = head.GetComponent<SpriteRenderer>();
+		var sr = item.GetComponent<SpriteRenderer>();
 		
 		
 		if (sr != null) {
@@ -53,13 +53,13 @@ public class MiniItemMaker : MonoBehaviour {
 				
 			}else{
 				
-				head.transform.parent = papaOfItems;
+				item.transform.parent = papaOfItems;
 			
 			}
 
 			// A small random offset keeps repeated spawns from landing exactly on top of each
 			// other.
-			head.transform.localPosition = new Vector3(Random.Range(-0.1f ,0.1f),Random.Range(-0.1f ,0.1f),0);
+			item.transform.localPosition = new Vector3(Random.Range(-0.1f ,0.1f),Random.Range(-0.1f ,0.1f),0);
 			
 			sr.sprite = itemSprite;
 			
@@ -69,33 +69,33 @@ public class MiniItemMaker : MonoBehaviour {
 			// For example, the fourth child gets 4.
 			sr.sortingOrder = papaOfItems.childCount;
 			
-			head.AddComponent(typeof(PolygonCollider2D));
+			item.AddComponent(typeof(PolygonCollider2D));
 			
 			
 			// A trigger, so stickers don't collide with each other.
-			head.collider2D.isTrigger =true;
+			item.collider2D.isTrigger =true;
 			
 		} else {
 			
-			var temp2 = head.GetComponent<Image>();
-			temp2.sprite = itemSprite;
-			temp2.transform.SetParent(papaOfItems, false);
+			var image = item.GetComponent<Image>();
+			image.sprite = itemSprite;
+			image.transform.SetParent(papaOfItems, false);
 			
-			float ss = Random.Range(-100,-200);
+			float x = Random.Range(-100,-200);
 			
 			if(Random.Range(0,2) == 0)
 			{
 				// On a coin flip the sticker goes right, 100 to 199 units from centre.
-				ss = Random.Range(100,200);
+				x = Random.Range(100,200);
 			}
 			
 			
-			temp2.transform.localPosition = new Vector3(ss,Random.Range(-100.5f ,100.5f),0);
+			image.transform.localPosition = new Vector3(x,Random.Range(-100.5f ,100.5f),0);
 			
-			temp2.SetNativeSize();
+			image.SetNativeSize();
 			
 			// The collider matches the image's native size so taps hit the whole sticker.
-			temp2.gameObject.GetComponent<BoxCollider2D>().size = new Vector3(temp2.rectTransform.sizeDelta.x,temp2.rectTransform.sizeDelta.y,0);
+			image.gameObject.GetComponent<BoxCollider2D>().size = image.rectTransform.sizeDelta;
 			
 		}
 		
