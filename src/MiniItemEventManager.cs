@@ -32,9 +32,9 @@ public class MiniItemEventManager : MonoBehaviour {
 		{
 
 			// Drags the sticker picked on touch down with the pointer, keeping z at 0.
-			var pos1 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			pos1.z = 0f;
-			current.transform.position = pos1; 
+			var pointerPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			pointerPos.z = 0f;
+			current.transform.position = pointerPos; 
 
 		}
 
@@ -57,20 +57,20 @@ public class MiniItemEventManager : MonoBehaviour {
 		touchPosition.z = 0;
 		
 		// A zero-length cast returns every collider under the touch point.
-		RaycastHit2D[] hit = Physics2D.RaycastAll(touchPosition, Vector2.zero);
+		RaycastHit2D[] hits = Physics2D.RaycastAll(touchPosition, Vector2.zero);
 
 		items = new List<GameObject>();
 
-		foreach(RaycastHit2D h  in hit)
+		foreach(RaycastHit2D h  in hits)
 		{
 			if(h.collider != null)
 			{
-				var temp = h.collider.GetComponent<SpriteRenderer>();
+				var sr = h.collider.GetComponent<SpriteRenderer>();
 				
-				if(temp != null && temp.sortingLayerName == MiniItemMaker.layer)
+				if(sr != null && sr.sortingLayerName == MiniItemMaker.layer)
 				{
 				
-					items.Add(temp.gameObject);
+					items.Add(sr.gameObject);
 				}
 
 			}
