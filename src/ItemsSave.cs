@@ -78,23 +78,21 @@ public class ItemsSave : MonoBehaviour {
 			for(int i = 0 ;i < objectSprites.Count ;i++)
 			{
 				
-				var obj = objectSprites[i];
+				GameObject item= new GameObject("store");
 				
-				GameObject head= new GameObject("store");
-				
-				var sr = head.AddComponent<SpriteRenderer>();
+				var sr = item.AddComponent<SpriteRenderer>();
 
-				sr.sprite = obj;
+				sr.sprite = objectSprites[i];
 				
 				sr.sortingLayerName = sortingName;
 
 				sr.sortingOrder = sortingOrder;
 
-				head.transform.parent = Parent2Store;
+				item.transform.parent = Parent2Store;
 				
-				head.transform.localPosition = objectPos[i];
+				item.transform.localPosition = objectPos[i];
 				
-				head.transform.localScale = Vector3.one;
+				item.transform.localScale = Vector3.one;
 				
 			}
 
