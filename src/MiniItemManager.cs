@@ -88,21 +88,13 @@ public class MiniItemManager : MonoBehaviour {
 			case Action.rotaionR:
 
 			// Each tap rotates 10 degrees about z.
-			var temp = currentGameobject.transform.eulerAngles;
-
-			temp = temp + new Vector3(0,0,10);
-
-			currentGameobject.transform.rotation = Quaternion.Euler(temp);
+			currentGameobject.transform.rotation = Quaternion.Euler(currentGameobject.transform.eulerAngles + new Vector3(0,0,10));
 
 			break;
 
 			case Action.rotationL:
 			
-			var temp2 = currentGameobject.transform.eulerAngles;
-			
-			temp2 = temp2 - new Vector3(0,0,10);
-			
-			currentGameobject.transform.rotation = Quaternion.Euler(temp2);
+			currentGameobject.transform.rotation = Quaternion.Euler(currentGameobject.transform.eulerAngles - new Vector3(0,0,10));
 			
 			break;
 
