@@ -8,23 +8,23 @@ public class MaskSelectButton : MonoBehaviour {
 		
 	public Texture2D myText;
 	
-	DrawnFinal [] alls;
+	DrawnFinal [] masks;
 
 	void Awake () {
 		
 		// Found in Awake, while all masks are still active, because FindObjectsOfType skips
 		// inactive objects; hidden in Start, once every button has found them.
-		alls = FindObjectsOfType(typeof(DrawnFinal)) as DrawnFinal[];
+		masks = FindObjectsOfType(typeof(DrawnFinal)) as DrawnFinal[];
 		
 	}
 
 	Vector3 penStartPos;
 	void Start () {
 
-		foreach(DrawnFinal gos in alls)
+		foreach(DrawnFinal mask in masks)
 		{
 
-				gos.gameObject.SetActive(false);
+				mask.gameObject.SetActive(false);
 
 		}
 		
@@ -52,9 +52,9 @@ public class MaskSelectButton : MonoBehaviour {
 		
 		penOBject.SetActive(true);
 		
-		foreach(DrawnFinal gos in alls)
+		foreach(DrawnFinal mask in masks)
 			
-			gos.gameObject.SetActive(false);
+			mask.gameObject.SetActive(false);
 		
 		myDrawn.myPen = penOBject;
 		
