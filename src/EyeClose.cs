@@ -10,9 +10,9 @@ public class EyeClose : MonoBehaviour {
 	
 		// A tagged object with an Animator is taken as the open eye, and any other as the closed
 		// sprite. With duplicates, the last found of each kind wins.
-		GameObject[] tempobj = GameObject.FindGameObjectsWithTag("EyeClose");
-		Debug.Log(tempobj.Length);
-		foreach (GameObject g in tempobj)
+		GameObject[] tagged = GameObject.FindGameObjectsWithTag("EyeClose");
+		Debug.Log(tagged.Length);
+		foreach (GameObject g in tagged)
 		{
 			if (g.GetComponent <Animator>()!=null){
 				eyeAni = g;
