@@ -34,7 +34,7 @@ public class MoveEffect : MonoBehaviour {
 		// Both offsets are relative to the position placed in the scene, captured before the start
 		// move. Example: placed at (2,0,0) with startOffsetPos (-5,0,0) and endOffsetPos zero, it
 		// starts at (-3,0,0) and moves back to (2,0,0).
-		Vector3 temppos = transform.position;
+		Vector3 placedPos = transform.position;
 
 		// USEDIRECTPOS needs startPoint and endPoint assigned, or Awake throws.
 		if (StartMode == STARTPOSTIONMODE.USEDIRECTPOS) {
@@ -42,7 +42,7 @@ public class MoveEffect : MonoBehaviour {
 		}
 		
 		if (StartMode == STARTPOSTIONMODE.USEOFFSETPOS) {
-				transform.position =  temppos + startOffsetPos;
+				transform.position =  placedPos + startOffsetPos;
 		}
 		
 		if (EndMode == STARTPOSTIONMODE.USEDIRECTPOS) {
@@ -50,7 +50,7 @@ public class MoveEffect : MonoBehaviour {
 		}
 		
 		if (EndMode == STARTPOSTIONMODE.USEOFFSETPOS) {
-			endP = temppos + endOffsetPos;
+			endP = placedPos + endOffsetPos;
 		}
 		
 	}
@@ -71,10 +71,10 @@ public class MoveEffect : MonoBehaviour {
 			{
 				_drag.setStartPoint(transform.localPosition);
 			}
-			ColliderHint _coniderHit = GetComponent <ColliderHint>();
-			if(_coniderHit != null)
+			ColliderHint _colliderHint = GetComponent <ColliderHint>();
+			if(_colliderHint != null)
 			{
-			_coniderHit.Reset();
+			_colliderHint.Reset();
 			}
 
 	
