@@ -36,10 +36,10 @@ public class ButtonShowGUI : MonoBehaviour {
 	void OnMouseDown()
 	{
 		if(myGUI.transform.parent != null)
-		foreach(Transform x in myGUI.transform.parent)
+		foreach(Transform child in myGUI.transform.parent)
 		{
-			if(x.name != "Button")
-			x.gameObject.SetActive(false);
+			if(child.name != "Button")
+			child.gameObject.SetActive(false);
 		}
 		
 		// The parent is activated too so the panel is visible even if its container was hidden.
@@ -49,9 +49,9 @@ public class ButtonShowGUI : MonoBehaviour {
 		if(clickSound != null)
 					AudioSource.PlayClipAtPoint(clickSound,Vector3.zero);
 					
-		foreach(GameObject n in thing2Diss)
+		foreach(GameObject thing in thing2Diss)
 		{
-			n.SetActive(false);
+			thing.SetActive(false);
 		}
 		if(useMoveEffect)
 		{			
