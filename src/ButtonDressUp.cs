@@ -24,8 +24,8 @@ public class ButtonDressUp : MonoBehaviour {
 	
 	Vector3 startPos;
 	
-	GameObject temp;
-	SpriteRenderer tempsr;
+	GameObject carrier;
+	SpriteRenderer carrierSR;
 	
 	public float timeFly=1;
 	
@@ -36,13 +36,13 @@ public class ButtonDressUp : MonoBehaviour {
 	void Awake()
 	{
 		// A hidden child sprite on an overlay layer carries the dress during the flight.
-		temp = new GameObject("temp");
-		tempsr = temp.AddComponent<SpriteRenderer>();
-		tempsr.enabled = false;
-		tempsr.sortingLayerName = "OverEffect";
-		temp.transform.position = transform.position;
-		temp.transform.parent = transform;
-		startPos = temp.transform.localPosition;
+		carrier = new GameObject("temp");
+		carrierSR = carrier.AddComponent<SpriteRenderer>();
+		carrierSR.enabled = false;
+		carrierSR.sortingLayerName = "OverEffect";
+		carrier.transform.position = transform.position;
+		carrier.transform.parent = transform;
+		startPos = carrier.transform.localPosition;
 	}
 	
 	// Use this for initialization
@@ -65,20 +65,20 @@ public class ButtonDressUp : MonoBehaviour {
 			say.Say();
 		}
 		
-		temp.transform.localPosition = startPos;
+		carrier.transform.localPosition = startPos;
 		index++;
 		if(index >= dresses.Length) index = 0;
 
-		tempsr.sprite = dresses[index];
+		carrierSR.sprite = dresses[index];
 		
-		effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
-		effect.transform.parent = temp.transform;
+		effect = (GameObject)Instantiate(effecttemp,carrier.transform.position, effecttemp.transform.rotation);
+		effect.transform.parent = carrier.transform;
 		
-		tempsr.enabled = true;
+		carrierSR.enabled = true;
 		
 		if(useFly)
 		{
-			iTween.MoveTo(temp,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
+			iTween.MoveTo(carrier,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
 			// ChangeSprite is also invoked by timer as a fallback; whichever of the two comes
 			// first ends the other.
 			Invoke("ChangeSprite", timeFly);
@@ -92,7 +92,7 @@ public class ButtonDressUp : MonoBehaviour {
 	public void ChangeSprite()
 	{	
 		CancelInvoke("ChangeSprite");
-		iTween.Stop(temp);
+		iTween.Stop(carrier);
 		showThings();
 		hideThings();
 		
@@ -113,9 +113,9 @@ public class ButtonDressUp : MonoBehaviour {
 			effect.transform.parent = null;
 		}
 		
-		tempsr.enabled = false;
+		carrierSR.enabled = false;
 		dressTarget.sprite = dresses[index];
-		temp.transform.localPosition = startPos;
+		carrier.transform.localPosition = startPos;
 	}
 	
 	void showThings()

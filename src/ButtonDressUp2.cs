@@ -22,8 +22,8 @@ public class ButtonDressUp2 : MonoBehaviour {
 	/// <summary>
 	/// Static carrier shared by every button, created by the first to wake; one flight at a time.
 	/// </summary>
-	static GameObject temp;
-	static SpriteRenderer tempsr;
+	static GameObject carrier;
+	static SpriteRenderer carrierSR;
 	static ButtonDressUp2 lastPressed;
 	
 	public bool useMyToDressup = true;
@@ -41,13 +41,13 @@ public class ButtonDressUp2 : MonoBehaviour {
 			dress = GetComponent<Image>().sprite;
 		}
 		
-		if(temp == null)
+		if(carrier == null)
 		{
-			temp = new GameObject("temp");
-			tempsr = temp.AddComponent<SpriteRenderer>();
-			tempsr.enabled = false;
-			tempsr.sortingLayerName = "Drag";
-			temp.transform.position = transform.position;
+			carrier = new GameObject("temp");
+			carrierSR = carrier.AddComponent<SpriteRenderer>();
+			carrierSR.enabled = false;
+			carrierSR.sortingLayerName = "Drag";
+			carrier.transform.position = transform.position;
 		}
 	}
 	
@@ -71,14 +71,14 @@ public class ButtonDressUp2 : MonoBehaviour {
 		
 		// Stops any flight in progress, and its timed ChangeSprite, so a new press restarts from
 		// this button.
-		iTween.Stop(temp);
+		iTween.Stop(carrier);
 		if(lastPressed != null)
 		{
 			lastPressed.CancelInvoke("ChangeSprite");
 		}
 		lastPressed = this;
-		temp.transform.position = transform.position;
-		tempsr.sprite = dress;
+		carrier.transform.position = transform.position;
+		carrierSR.sprite = dress;
 		
 		if(effect != null)
 		{
@@ -88,12 +88,12 @@ public class ButtonDressUp2 : MonoBehaviour {
 		}
 		if(useFly)
 		{
-			effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
-			effect.transform.parent = temp.transform;
+			effect = (GameObject)Instantiate(effecttemp,carrier.transform.position, effecttemp.transform.rotation);
+			effect.transform.parent = carrier.transform;
 			effect.transform.localPosition = Vector3.zero;
 		}
 		
-		tempsr.enabled = true;
+		carrierSR.enabled = true;
 		
 		if(sound != null)
 		{
@@ -102,7 +102,7 @@ public class ButtonDressUp2 : MonoBehaviour {
 		
 		if(useFly)
 		{
-			iTween.MoveTo(temp,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
+			iTween.MoveTo(carrier,iTween.Hash("position",dressTarget.transform.position,"time",timeFly,"oncomplete","ChangeSprite","oncompletetarget",gameObject));	
 			Invoke("ChangeSprite", timeFly);
 		}
 		else
@@ -119,11 +119,11 @@ public class ButtonDressUp2 : MonoBehaviour {
 		// Without flight the effect appears at the target rather than travelling.
 		if(effect == null && !useFly)
 		{
-			effect = (GameObject)Instantiate(effecttemp,temp.transform.position, effecttemp.transform.rotation);
+			effect = (GameObject)Instantiate(effecttemp,carrier.transform.position, effecttemp.transform.rotation);
 			effect.transform.position = dressTarget.transform.position;
 		}
 		
-		tempsr.enabled = false;
+		carrierSR.enabled = false;
 		dressTarget.sprite = dress;
 	}
 	
