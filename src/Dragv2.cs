@@ -70,7 +70,7 @@ public class Dragv2 : MonoBehaviour {
 	
 	public bool checkThingInAction()
 	{
-		// More than 2 units from the start counts as in action; with checkDestroy's 0.2 this
+		// More than 2 units from the start counts as in action; with checkNearStart's 0.2 this
 		// leaves a gap where neither is true.
 		if(Vector3.Distance(transform.localPosition, thingStartPosition) > 2)
 		{
@@ -80,7 +80,7 @@ public class Dragv2 : MonoBehaviour {
 		return false;
 	}
 	
-	bool checkDestroy()
+	bool checkNearStart()
 	{
 		// Snap threshold: within 0.2 units the glide ends and the start state is restored.
 		if(Vector3.Distance(transform.localPosition,thingStartPosition) < 0.2f)
@@ -141,7 +141,7 @@ public class Dragv2 : MonoBehaviour {
 			
 			// Runs even when onGoal is true, so an item released on its start still restores its
 			// state.
-			if(checkDestroy ())
+			if(checkNearStart ())
 			{
 				
 				transform.localPosition = thingStartPosition;
